@@ -60,16 +60,17 @@ public sealed class cTestGame : IDisposable
     public void Restart(string inUserID = null)
     {
         Player.Close();
+        _output.GetStringBuilder().Clear();
         if (inUserID != null) Environment.SetEnvironmentVariable("GAMEBASE_USER_ID", inUserID);
         Start(Screen.width, Screen.height);
     }
 
-    /// Runs the commands and gives what they printed.
+    /// Runs the commands and gives what they printed; Output holds all that the runs printed.
     public string Run(params string[] inCommands)
     {
-        _output.GetStringBuilder().Clear();
+        int tempStart = _output.GetStringBuilder().Length;
         foreach (string tempCommand in inCommands) Player.Execute(tempCommand);
-        return _output.ToString();
+        return _output.ToString().Substring(tempStart);
     }
 
     public string Show() { return Player.Show(); }

@@ -108,7 +108,7 @@ public class cExamplePlayer
     }
 
     /// <summary>
-    /// Each active panel with its active widgets: label text, 2D sprite, progress value, buttons
+    /// Each active panel with its active widgets: label text, 2D sprite, input and progress values, buttons
     /// and plain objects; then the main camera's rect.
     /// </summary>
     public string Show()
@@ -144,6 +144,8 @@ public class cExamplePlayer
         if (tempLabel != null) return ": " + tempLabel.text.Replace("\n", "\\n");
         UI2DSprite tempSprite = inObject.GetComponent<UI2DSprite>();
         if (tempSprite != null) return tempSprite.sprite2D == null ? null : ": sprite " + tempSprite.sprite2D.name;
+        UIInput tempInput = inObject.GetComponent<UIInput>();
+        if (tempInput != null) return ": " + tempInput.value;
         UIProgressBar tempBar = inObject.GetComponent<UIProgressBar>();
         if (tempBar != null) return ": " + tempBar.value.ToString("0.00", CultureInfo.InvariantCulture);
         UIWidget tempWidget = inObject.GetComponent<UIWidget>();

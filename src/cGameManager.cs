@@ -17,7 +17,7 @@ public class cGameManager : cSingleton<cGameManager>
         _stateMachine.ChangeState((int)eGAME_STATE.NONE);
     }
 
-    public void ChangeState(eGAME_STATE inState, Action inEndEventCallback)
+    public void ChangeState(eGAME_STATE inState, Action inEndEventCallback = null)
     {
         _stateMachine.ChangeState((int)inState, inEndEventCallback);
     }

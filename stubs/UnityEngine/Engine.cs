@@ -13,7 +13,7 @@ namespace UnityEngine
     {
         private const BindingFlags MEMBER_FLAGS = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         /// Element count the wiring gives an unset array field.
-        public const int WIRED_ARRAY_LENGTH = 3;
+        private const int WIRED_ARRAY_LENGTH = 3;
 
         private static readonly List<GameObject> _objects = new List<GameObject>();
         private static readonly HashSet<GameObject> _keptObjects = new HashSet<GameObject>();

@@ -32,7 +32,7 @@ public class cExamplePlayer
     public void Close()
     {
         Application.quitting -= OnQuit;
-        Engine.UnloadAll(true);
+        Engine.UnloadAll();
     }
 
     public void RunFrame()

@@ -16,18 +16,14 @@ namespace UnityEngine
         private const int WIRED_ARRAY_LENGTH = 3;
 
         private static readonly List<GameObject> _objects = new List<GameObject>();
-        private static readonly HashSet<GameObject> _keptObjects = new HashSet<GameObject>();
         private static readonly List<Coroutine> _coroutines = new List<Coroutine>();
         private static readonly Dictionary<(Type, string), MethodInfo> _messageCache = new Dictionary<(Type, string), MethodInfo>();
         private static bool _isLoading = false;
 
         #region Objects
         internal static void Register(GameObject inObject) { _objects.Add(inObject); }
-        internal static void DontDestroyOnLoad(Object inObject)
-        {
-            GameObject tempObject = inObject as GameObject ?? (inObject as Component)?.gameObject;
-            if (tempObject != null) _keptObjects.Add(tempObject);
-        }
+        /// There is one scene and it is not reloaded, so every object already lives until the end.
+        internal static void DontDestroyOnLoad(Object inObject) { }
 
         internal static T FindObjectOfType<T>() where T : Object
         {
@@ -64,7 +60,6 @@ namespace UnityEngine
                 foreach (Component tempComponent in tempObject._components.ToArray()) Destroy(tempComponent);
                 tempObject.transform.parent?._children.Remove(tempObject.transform);
                 _objects.Remove(tempObject);
-                _keptObjects.Remove(tempObject);
             }
             else if (inObject is Component tempComponent)
             {
@@ -74,14 +69,12 @@ namespace UnityEngine
             inObject._isDestroyed = true;
         }
 
-        /// Unloads the scene: every object is destroyed, and with inIsQuit those kept by
-        /// DontDestroyOnLoad too, as when the application ends.
-        public static void UnloadAll(bool inIsQuit)
+        /// Every object is destroyed, as when the application ends.
+        public static void UnloadAll()
         {
             foreach (GameObject tempObject in _objects.ToArray())
             {
-                if (tempObject == null || tempObject.transform.parent != null) continue;
-                if (inIsQuit || !_keptObjects.Contains(tempObject)) Destroy(tempObject);
+                if (tempObject != null && tempObject.transform.parent == null) Destroy(tempObject);
             }
             _coroutines.Clear();
         }

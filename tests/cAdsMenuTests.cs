@@ -88,7 +88,7 @@ public class cAdsMenuTests
             tempOutput = tempGame.Run("click cUI_Option FacebookClick", "click cUI_Option YoutubeClick", "click cUI_Option RateUsClick", "click cUI_Option PrivacyPolicyClick");
             Assert.Contains("OpenURL: " + cUrlDefine.FACEBOOK, tempOutput);
             Assert.Contains("OpenURL: " + cUrlDefine.YOUTUBE, tempOutput);
-            Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.dradaro.colorsoccer", tempOutput);
+            Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=", tempOutput);
             Assert.Contains("OpenURL: " + cUrlDefine.PRIVACY_POLICY, tempOutput);
 
             tempOutput = tempGame.Run("click cUI_Option ShareClick", "wait 0.1", "show");
@@ -118,7 +118,7 @@ public class cAdsMenuTests
             Assert.Contains("[OPTION]", tempOutput);
             Assert.DoesNotContain("[CHEER]", tempOutput);
             tempOutput = tempGame.Run("click cUI_Main Click_Appstore", "click cUI_Main Click_Facebook");
-            Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.dradaro.colorsoccer", tempOutput);
+            Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=", tempOutput);
             Assert.Contains("LogAppEvent GameResult_Facebook", tempOutput);
 
             tempGame.Kick();

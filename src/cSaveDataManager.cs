@@ -38,9 +38,9 @@ public class cSaveDataManager : cSingleton<cSaveDataManager>
 
     public string LoadData(string inKey, string inDefaultValue, eSECURITY_TYPE inSecurityType)
     {
-        if (!PlayerPrefs.HasKey(inKey)) return inDefaultValue;
+        string tempValue = PlayerPrefs.GetString(inKey, null);
+        if (tempValue == null) return inDefaultValue;
 
-        string tempValue = PlayerPrefs.GetString(inKey);
         if (inSecurityType == eSECURITY_TYPE.AES_256)
         {
             tempValue = cAES.AESDecrypt256(tempValue, SAVE_DATA_KEY);

@@ -75,9 +75,13 @@ public static class MoPubAndroid
     public static void RequestInterstitialAd(string inAdUnitId, string inKeywords, string inUserDataKeywords)
     {
         Console.WriteLine("MoPub: interstitial requested");
-        _loadedInterstitial = IsNoFill ? null : inAdUnitId;
+        _loadedInterstitial = null;
         if (IsNoFill) MoPubManager.InterstitialFailed(inAdUnitId);
-        else MoPubManager.InterstitialLoaded(inAdUnitId);
+        else
+        {
+            _loadedInterstitial = inAdUnitId;
+            MoPubManager.InterstitialLoaded(inAdUnitId);
+        }
     }
 
     public static void ShowInterstitialAd(string inAdUnitId)
@@ -91,9 +95,13 @@ public static class MoPubAndroid
     public static void RequestRewardedVideo(string inAdUnitId)
     {
         Console.WriteLine("MoPub: rewarded video requested");
-        _loadedRewardedVideo = IsNoFill ? null : inAdUnitId;
+        _loadedRewardedVideo = null;
         if (IsNoFill) MoPubManager.RewardedVideoFailed(inAdUnitId);
-        else MoPubManager.RewardedVideoLoaded(inAdUnitId);
+        else
+        {
+            _loadedRewardedVideo = inAdUnitId;
+            MoPubManager.RewardedVideoLoaded(inAdUnitId);
+        }
     }
 
     public static void GetAvailableRewards(string inAdUnitId) { }

@@ -126,8 +126,6 @@ namespace UnityEngine
             return JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath));
         }
 
-        public static bool HasKey(string inKey) { return Read().ContainsKey(inKey); }
-
         public static string GetString(string inKey, string inDefault = "")
         {
             return Read().TryGetValue(inKey, out string tempValue) ? tempValue : inDefault;

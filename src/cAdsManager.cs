@@ -9,6 +9,7 @@ using UnityEngine;
 public class cAdsManager : cMonoSingleton<cAdsManager>
 {
     private Action<bool>  _rewardCallback = null;
+    private bool _isRewarded = false;
     /////////////////////////////////////////////////
 
     private readonly string[] _unitIds_Banner = {
@@ -110,6 +111,7 @@ public class cAdsManager : cMonoSingleton<cAdsManager>
         // Only one callback is held; a second request before the first ends replaces it, so the
         // earlier caller is never called back.
         _rewardCallback = inCallback;
+        _isRewarded = false;
 
         // Any other video type makes no request and the callback never fires, which leaves the
         // caller's indicator open.
@@ -220,15 +222,16 @@ public class cAdsManager : cMonoSingleton<cAdsManager>
 
     private void OnRewardedVideoReceivedRewardEvent(string adUnitId, string label, float amount)
     {
+        _isRewarded = true;
     }
 
     private void OnRewardedVideoClosedEvent(string adUnitId)
     {
-        // Closing the video reports success whether or not the reward event came first; the reward
-        // event itself does nothing.
+        // Closing the video reports success only when the reward event came first; a video closed
+        // before its end reports false.
         if(_rewardCallback != null)
         {
-            _rewardCallback(true);
+            _rewardCallback(_isRewarded);
         }
     }
 

@@ -108,11 +108,12 @@ public class cGameScene : cSceneBase
     /// </summary>
     private void OnInputTouchEnd(Vector3 inInputPosition)
     {
+        // The input start flag is cleared wherever the touch ends, over UI too, so a later touch
+        // that begins on UI cannot kick from this touch's start position.
+        cSingleton<cGameManager>.Instance.SetInputStart(false);
+
         if (_uiManager.IsUIRaycast(inInputPosition))
             return;
-
-        // A touch that ends over UI leaves the input start flag set.
-        cSingleton<cGameManager>.Instance.SetInputStart(false);
     }
 
     /// <summary>

@@ -110,8 +110,9 @@ public class cUIManagerBase<T> : cMonoSingleton<T> where T : cUIManagerBase<T>
             _uiDic[inUIKey].OnInit();
         }
 
-        // Sub popups are pushed in opening order, so CloseSubPopup closes the newest first.
-        if (_uiDic[inUIKey].PopupType == eUI_POPUP_TYPE.SUB)
+        // Sub popups are pushed in opening order, so CloseSubPopup closes the newest first. A popup
+        // that is already open is not pushed again, so closing it leaves no stale key.
+        if (_uiDic[inUIKey].PopupType == eUI_POPUP_TYPE.SUB && !_subPopupKeyList.Contains(inUIKey))
             _subPopupKeyList.Add(inUIKey);
 
         return _uiDic[inUIKey];

@@ -24,11 +24,12 @@ public class cUI_RankTop : cMonoBehaviourBase
 		_scoreLabel.text = inRankingData.score.ToString();
 		int flagID = inRankingData.profile.country;
 
-		// Country 0 means none was set; the flag is then left untouched.
+		// Country 0 means none was set, and an ID not in the flag table has no sprite; the flag is
+		// then left untouched.
 		if(flagID != 0 )
 		{
 			cFlagData excelData = cExcelDataManager.GetFlagData(flagID);
-			Sprite sprite = cSpriteResourceManager.Instance.GetSprite(excelData.flagResourceFile);
+			Sprite sprite = excelData == null ? null : cSpriteResourceManager.Instance.GetSprite(excelData.flagResourceFile);
 			if(sprite != null)
 			{
 				_flagSprite.sprite2D = sprite;

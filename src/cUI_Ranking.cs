@@ -89,10 +89,16 @@ public class cUI_Ranking : cUIBase
             _rankTopUIArray[i].Init(inRankingPacketData.body.topRankingList[i]);
         }
 
+        // Top entries past a shorter list are hidden, as leftover rows are below.
+        for (int i = 0; i < _rankTopUIArray.Length; i++)
+        {
+            _rankTopUIArray[i].SetActive(i < inRankingPacketData.body.topRankingList.Count);
+        }
+
         for (int i = 0; i < inRankingPacketData.body.rankingList.Count; i++)
         {
             // Existing rows are reused and only missing rows are instantiated; leftover rows from
-            // a longer earlier list are neither removed nor reset.
+            // a longer earlier list are hidden below.
             if(i >= _rankingItemList.Count)
             {
                 CreateRankingItem(inRankingPacketData.body.rankingList[i]);
@@ -101,6 +107,11 @@ public class cUI_Ranking : cUIBase
             {
                 _rankingItemList[i].Init(inRankingPacketData.body.rankingList[i]);
             }
+        }
+
+        for (int i = 0; i < _rankingItemList.Count; i++)
+        {
+            _rankingItemList[i].SetActive(i < inRankingPacketData.body.rankingList.Count);
         }
 
         // Runs after all rows exist so the grid lays out the final set.

@@ -32,11 +32,11 @@ public class cUI_RankingItem : cMonoBehaviourBase
 		int flagID = inRankingData.profile.country;
 
 		// Country 0 means no country picked, so the flag sprite is left as it was. GetFlagData
-		// returns null for an ID not in the flag table.
+		// returns null for an ID not in the flag table, which leaves the flag as a missing sprite does.
 		if(flagID != 0 )
 		{
 			cFlagData excelData = cExcelDataManager.GetFlagData(flagID);
-			Sprite sprite = cSpriteResourceManager.Instance.GetSprite(excelData.flagResourceFile);
+			Sprite sprite = excelData == null ? null : cSpriteResourceManager.Instance.GetSprite(excelData.flagResourceFile);
 			// A missing sprite also leaves the previous flag in place, so a reused row can show an
 			// earlier entry's flag.
 			if(sprite != null)

@@ -62,6 +62,12 @@ public class cAdsMenuTests
             cUIManager_Game.Instance.OpenUI(eUIKey.TIME_REWARD);
             Assert.Contains("_goldLabel: 150", tempGame.Run("click cUI_TimeReward AdsRewardClick", "show"));
 
+            Environment.SetEnvironmentVariable("MOPUB_CLOSE_VIDEO_EARLY", "1");
+            cUIManager_Game.Instance.OpenUI(eUIKey.TIME_REWARD);
+            tempOutput = tempGame.Run("click cUI_TimeReward AdsRewardClick", "show");
+            Assert.Contains(NO_AD, tempOutput);
+            Assert.Contains("_goldLabel: 150", tempOutput);
+
             Environment.SetEnvironmentVariable("MOPUB_NO_FILL", "1");
             cUIManager_Game.Instance.OpenUI(eUIKey.TIME_REWARD);
             tempOutput = tempGame.Run("click cUI_TimeReward AdsRewardClick", "show");

@@ -12,6 +12,10 @@ public class cGameTests
             Assert.DoesNotContain("_dragItGameObject", tempGame.Run("wait 1.8", "show"));
             Assert.Contains("_dragItGameObject", tempGame.Run("wait 0.3", "show"));
 
+            // A touch released over a button ends, so a drag that begins on a button is no kick.
+            tempGame.Run("touch 540 900", "drag 90 160", "release 90 160", "touch 270 160", "drag 540 1100", "release 540 1100");
+            Assert.Equal(eMAIN_STATE.LOBBY, cMainManager.Instance.GetCurStateKey());
+
             tempGame.Kick();
             string tempShow = tempGame.Run("wait 1", "show");
             Assert.Contains("Btn_Shop (button at 90 -840)", tempShow);

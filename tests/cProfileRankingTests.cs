@@ -100,6 +100,15 @@ public class cProfileRankingTests
             Assert.DoesNotContain("[RANKING]", tempShow);
             tempGame.Run("click cUI_Main Click_Ranking");
             Assert.Equal(4, Engine.FindAll<cUI_RankingItem>().Count(r => r.gameObject.activeInHierarchy));
+
+            // A country missing from the flag table leaves the flag unset, at the top and in the list.
+            tempGame.Restart("dave");
+            cWebPacketHandler.Instance.Req_SetProfile(99, "Team dave", null);
+            cWebPacketHandler.Instance.Req_SetRanking(60, null);
+            cUserInfoData.SetFlagID(1);
+            tempShow = tempGame.Run("wait 0.1", "click cUI_Main Click_Ranking", "show");
+            Assert.Contains("_nameLabel: Team dave\n  _scoreLabel: 60\n  _nameLabel: Team bob", tempShow);
+            Assert.Contains("_rankLabel: 1\n  _nameLabel: Team dave\n  _scoreLabel: 60\n  _myFrameObject\n  _rankLabel: 2", tempShow);
         }
     }
 

@@ -23,7 +23,7 @@ public sealed class cTestGame : IDisposable
 
     public cTestGame(int inWidth = 1080, int inHeight = 1920, bool inIsServer = false, string inUserID = "player1")
     {
-        foreach (string tempName in new[] { "GAMEBASE_INIT_FAIL", "GAMEBASE_LOGIN_FAIL", "MOPUB_NO_FILL" }) Environment.SetEnvironmentVariable(tempName, null);
+        foreach (string tempName in new[] { "GAMEBASE_INIT_FAIL", "GAMEBASE_LOGIN_FAIL", "MOPUB_NO_FILL", "MOPUB_CLOSE_VIDEO_EARLY" }) Environment.SetEnvironmentVariable(tempName, null);
         Environment.SetEnvironmentVariable("GAME_DATA_PATH", DataPath);
         Environment.SetEnvironmentVariable("GAMEBASE_USER_ID", inUserID);
         Environment.SetEnvironmentVariable("GAMEBASE_SERVER_ADDRESS", "http://localhost:" + FreePort());

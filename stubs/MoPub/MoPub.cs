@@ -1,6 +1,7 @@
 // Stand-in for the MoPub ads SDK (MoPubAndroid, MoPubBase, MoPubManager): no ads are fetched.
 // Each call fires, at once and in the SDK's order, the events that the game listens to, and prints
-// them. The setting MOPUB_NO_FILL=1 makes every ad request fail with "no fill".
+// them. The setting MOPUB_NO_FILL=1 makes every ad request fail with "no fill", and
+// MOPUB_CLOSE_VIDEO_EARLY=1 closes every rewarded video before its end, with no reward.
 using System;
 
 public class MoPubBase
@@ -111,7 +112,7 @@ public static class MoPubAndroid
         if (_loadedRewardedVideo != inAdUnitId) return;
         _loadedRewardedVideo = null;
         MoPubManager.RewardedVideoShown(inAdUnitId);
-        MoPubManager.RewardedVideoReward(inAdUnitId);
+        if (Environment.GetEnvironmentVariable("MOPUB_CLOSE_VIDEO_EARLY") != "1") MoPubManager.RewardedVideoReward(inAdUnitId);
         MoPubManager.RewardedVideoClosed(inAdUnitId);
     }
 }

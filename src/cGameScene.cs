@@ -111,9 +111,6 @@ public class cGameScene : cSceneBase
         // The input start flag is cleared wherever the touch ends, over UI too, so a later touch
         // that begins on UI cannot kick from this touch's start position.
         cSingleton<cGameManager>.Instance.SetInputStart(false);
-
-        if (_uiManager.IsUIRaycast(inInputPosition))
-            return;
     }
 
     /// <summary>

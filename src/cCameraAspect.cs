@@ -11,7 +11,7 @@ public class cCameraAspect : MonoBehaviour
 		float targetAspect = 9.0f / 16.0f;
 	
 		// determine the game window's current aspect ratio
-		float windowAspect = (float)Screen.width / (float)Screen.height;
+		float windowAspect = (float)Screen.width / Screen.height;
 	
 		// current viewport height should be scaled by this amount
 		float scaleHeight = windowAspect / targetAspect;

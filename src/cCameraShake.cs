@@ -41,9 +41,7 @@ public class cCameraShake : cMonoBehaviourBase
 
     private float GetDeltaTime()
     {
-        float deltatime = 0;
-        deltatime = Time.deltaTime;
-        return deltatime;
+        return Time.deltaTime;
     }
 
     void UpdateShakePosition()

@@ -62,7 +62,7 @@ public class cMainState_StartLoading : cState<cMainManager>
         cSaveDataManager.Instance.LoadUserData();
 
         // The ad SDK starts in the ads manager's Awake.
-        cAdsManager tempAdsManager = cAdsManager.Instance;
+        _ = cAdsManager.Instance;
         cFacebookManager.Instance.Initialize();
 
         cGamebaseManager.Instance.Initialize(delegate(bool inIsInit, Toast.Gamebase.GamebaseResponse.Launching.LaunchingInfo inLaunchingInfo)

@@ -90,7 +90,6 @@ public class cStateMachine<T> where T : class
     /// <param name="inEndEventCallback"> 상태 머신 끝나는 시점에서의 이벤트 설정할 콜백 </param>
     public void ChangeState( int inKey, Action inEndEventCallback = null )
     {
-        int key = inKey;
         int currentKey = _curKey;
 
         /// 1. 초기 설정 상태면 스킵
@@ -98,13 +97,13 @@ public class cStateMachine<T> where T : class
         {
             _isInit = true;
             _prevKey = currentKey;
-            _curState = _stateArray[key];
+            _curState = _stateArray[inKey];
             _curKey = inKey;
             _curState.SetEndEventCallback(inEndEventCallback);
             _curState.OnEnter();
         }
         /// 2. InitState에서 변경하려는 상태가 같으면 스킵
-        else if(key == currentKey)
+        else if(inKey == currentKey)
         {
             // Asking for the current state does nothing, and the new end callback is dropped.
             return;
@@ -120,7 +119,7 @@ public class cStateMachine<T> where T : class
             }
 
             _prevKey = currentKey;
-            _curState = _stateArray[key];
+            _curState = _stateArray[inKey];
             _curKey = inKey;
             _curState.SetEndEventCallback(inEndEventCallback);
             _curState.OnEnter();

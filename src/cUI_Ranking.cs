@@ -49,7 +49,7 @@ public class cUI_Ranking : cUIBase
             return;
         }
 
-        GameObject instanceGameObject = Object.Instantiate(_rankingItem) as GameObject;
+        GameObject instanceGameObject = Object.Instantiate(_rankingItem);
         if (instanceGameObject == null)
         {
             return;
